@@ -2,9 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using TMMsgMsg = TaskMgrStandard.TaskManagerMessages;
-using LogMonitoringMsg = LMStandard.LogMonitoringMessages;
-using XmlManagedMsg = XmlManagedMsgStandard.XmlManagedMessages;
 
 namespace CvXmlDiffMgr
 {
@@ -406,7 +403,7 @@ namespace CvXmlDiffMgr
             if (alertNotifMsg.esclationLevel == 2)
                 escString = "[escalated notification]";
             
-            return  XmlManagedMsgStandard.XmlManagedMessages.UtilClass.GetStringValue(typeof(CVGuiMsg.NotificationType), notifType.ToString()) + escString;
+            return  XmlManagedMsg.UtilClass.GetStringValue(typeof(CVGuiMsg.NotificationType), notifType.ToString()) + escString;
         }
 
         /// <summary>

@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
-using AppMgrCppSharp;
 using EvExternalCppSharp;
 using ManagedLogging;
 using TMMsgMsg;
 using AppMsg;
 using LogMonitoringMsg;
 using XmlManagedMsg;
-using LogMonitoringHelper;
 using CvXmlDiffMgr;
-using CvObjectDiff;
+using static CvXmlDiffMgr.CvObjectDiff;
 using System.Text.RegularExpressions;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -238,7 +236,7 @@ namespace CvXmlDiffMgr
                 // returned.
                 if (actOptionsOld.activityType == EntityActivityType.kEntityActivityNone || actOptionsNew.activityType == EntityActivityType.kEntityActivityNone)
                 {
-                    EvEventLogger.Instance.DebugLvl(1, strFunctionName, "For input xml 1 {0} and xml {2} and nodeOperationType {3},Activity Type field is not specified. So not processing", x1, x2, nodeOp.ToString());
+                    EvEventLogger.Instance.DebugLvl(1, strFunctionName, "For input xml 1 {0} and xml {1} and nodeOperationType {2},Activity Type field is not specified. So not processing", x1, x2, nodeOp.ToString());
                     return true;
                 }
 
@@ -887,7 +885,7 @@ namespace CvXmlDiffMgr
             if (String.IsNullOrEmpty(x1)) x1 = "";
             if (String.IsNullOrEmpty(x2)) x2 = "";
 
-            EvEventLogger.Instance.DebugLvl(20, strFunctionName, "First xml {1}, second xml {2}", x1, x2);
+            EvEventLogger.Instance.DebugLvl(20, strFunctionName, "First xml {0}, second xml {1}", x1, x2);
             if (nodeOp == CvXmlDiffViewOperation.Add)
             {
                 XMLDecoder.ReadXml(x2, ruleAdd);
@@ -927,7 +925,7 @@ namespace CvXmlDiffMgr
             if (String.IsNullOrEmpty(x1)) x1 = "";
             if (String.IsNullOrEmpty(x2)) x2 = "";
 
-            EvEventLogger.Instance.DebugLvl(20, strFunctionName, "First xml {1}, second xml {2}", x1, x2);
+            EvEventLogger.Instance.DebugLvl(20, strFunctionName, "First xml {0}, second xml {1}", x1, x2);
             if (nodeOp == CvXmlDiffViewOperation.Add)
             {
                 XMLDecoder.ReadXml(x2, ruleAdd);

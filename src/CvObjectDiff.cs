@@ -2,13 +2,11 @@ using System;
 using System.Reflection;
 using System.Collections;
 using System.Collections.Generic;
-using System.Security.Policy;
 using System.Linq;
 using EvExternalCppSharp;
 using XmlManagedMsg;
 using ApiMsg;
 using ManagedLogging;
-using CvMgrManagedMsg;
 
 namespace CvXmlDiffMgr
 {

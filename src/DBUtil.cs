@@ -1,6 +1,5 @@
 using CV.WebServer.Handlers;
 using CV.WebServer.Services;
-using TMMsgMsg = TaskMgrStandard.TaskManagerMessages;
 using ManagedLogging;
 
 namespace CvXmlDiffMgr

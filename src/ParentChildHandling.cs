@@ -1,7 +1,5 @@
 using System;
 using ManagedLogging;
-using XmlManagedMsg = XmlManagedMsgStandard.XmlManagedMessages;
-using XmlManagedMsgBase = XmlManagedMsgBaseStandard.XmlManagedMessages;
 using anytype = System.Object;
 
 namespace CvXmlDiffMgr
