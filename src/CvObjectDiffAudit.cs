@@ -26,13 +26,7 @@ namespace CvXmlDiffMgr
             CustomComparerAttribute custCompareAttr = (CustomComparerAttribute)obj.getClassAttribute(AttributeEnum.CUSTOM_COMPARER);
             if (custCompareAttr != null)
             {
-                CvCustomComparer customComparer = new CvCustomComparer();
-                customComparer.objectForDiff = parent;
-                customComparer.classDef = obj.getClassDef();
-                customComparer.fieldInfo = field;
-                customComparer.isListMember = isListMember;
-                customComparer.listOpType = listOpType;
-                doAudit = CustomComparer(custCompareAttr, GetDiffOperationType(), GetOperationType(oldObj, newObj), oldObj, newObj, customComparer);
+                doAudit = RunCustomComparer(custCompareAttr, oldObj, newObj, parent, obj.getClassDef(), field, isListMember, listOpType);
             }
             else
             {
@@ -66,13 +60,7 @@ namespace CvXmlDiffMgr
             CustomComparerAttribute custCompareAttr = (CustomComparerAttribute)parentMsg.getFieldAttribute((int)field.HashId, AttributeEnum.CUSTOM_COMPARER);
             if (custCompareAttr != null)
             {
-                CvCustomComparer customComparer = new CvCustomComparer();
-                customComparer.objectForDiff = parentMsg;
-                customComparer.classDef = parentMsg.getClassDef();
-                customComparer.fieldInfo = field;
-                customComparer.isListMember = isListMember;
-                customComparer.listOpType = GetListOperationType(oldObj, newObj);
-                if (!CustomComparer(custCompareAttr, GetDiffOperationType(), GetOperationType(oldObj, newObj), oldObj, newObj, customComparer))
+                if (!RunCustomComparer(custCompareAttr, oldObj, newObj, parentMsg, parentMsg.getClassDef(), field, isListMember, GetListOperationType(oldObj, newObj)))
                     return false;
                 auditParent = true;
                 return true;
@@ -147,15 +135,26 @@ namespace CvXmlDiffMgr
         }
 
         /// <summary>
-        /// Create when the old root is missing, delete when the new root is missing, else modify.
+        /// Hands the two values to the comparer that the attribute names, with the message being
+        /// compared and the field. The operation is create when the old root is missing, delete
+        /// when the new root is missing, else modify.
         /// </summary>
-        private OperationType GetDiffOperationType()
+        private bool RunCustomComparer(CustomComparerAttribute custCompareAttr, Object oldObj, Object newObj, CSMessageBase objectForDiff,
+            Cdef classDef, Fdef field, bool isListMember, AppMsg.ListOperationType listOpType)
         {
+            CvCustomComparer customComparer = new CvCustomComparer();
+            customComparer.objectForDiff = objectForDiff;
+            customComparer.classDef = classDef;
+            customComparer.fieldInfo = field;
+            customComparer.isListMember = isListMember;
+            customComparer.listOpType = listOpType;
+
+            OperationType operationType = OperationType.ModifyOperation;
             if (oldObjRoot == null)
-                return OperationType.CreateOperation;
-            if (newObjRoot == null)
-                return OperationType.DeleteOperation;
-            return OperationType.ModifyOperation;
+                operationType = OperationType.CreateOperation;
+            else if (newObjRoot == null)
+                operationType = OperationType.DeleteOperation;
+            return CustomComparer(custCompareAttr, operationType, GetOperationType(oldObj, newObj), oldObj, newObj, customComparer);
         }
 
         internal partial class CvObjectDiffUtil
