@@ -30,8 +30,7 @@ namespace AppMsg
     {
         kEntityActivityNone,
         [StringValue("Data Backup")] kEntityActivityBackup,
-        [StringValue("Data Restore")] kEntityActivityRestore,
-        [StringValue("Data Aging")] kEntityActivityAging
+        [StringValue("Data Restore")] kEntityActivityRestore
     }
 
     public enum JobDecision

@@ -8,8 +8,7 @@ namespace CvEntitiesMsg
     public enum EntityType
     {
         CVTYPE_IDAAPPLICATION = 1,
-        CVTYPE_IDAAPPGROUP = 2,
-        CVTYPE_OS = 3
+        CVTYPE_IDAAPPGROUP = 2
     }
 
     public enum ObjectType

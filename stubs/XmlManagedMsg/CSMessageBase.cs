@@ -94,7 +94,7 @@ namespace XmlManagedMsg
             return Attribute.GetCustomAttribute(GetType(), GetAttributeType(attribute));
         }
 
-        internal PropertyInfo[] GetProperties()
+        private PropertyInfo[] GetProperties()
         {
             return GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
         }
