@@ -92,15 +92,6 @@ namespace CvXmlDiffMgr
                     ManagedLogging.EvEventLogger.Instance.DebugLvl(1, functionName, "Unable to process Xml Diff results");
                 }
 
-                // Only an audit object this class created is disposed. One supplied by the caller
-                // stays open.
-                if (isAuditInitialized)
-                {
-                    // If DiffAndAudit throws, control jumps to the catch and this disposal is
-                    // skipped.
-                    audit.Dispose();
-                }
-
                 if (successfulCompare == 0)
                 {
                     ManagedLogging.EvEventLogger.Instance.DebugLvl(2, functionName, "XML String passed is identical");
@@ -112,6 +103,15 @@ namespace CvXmlDiffMgr
                 ManagedLogging.EvEventLogger.Instance.DebugLvl(1, functionName, "Unable to do xml diff, exception is {0}", ex.ToString());
                 ManagedLogging.EvEventLogger.Instance.DebugLvl(1, functionName, "XML original = {0}, XML new = {1}", oldXml, newXml);
                 return -1;
+            }
+            finally
+            {
+                // Only an audit object this class created is disposed. One supplied by the caller
+                // stays open.
+                if (isAuditInitialized)
+                {
+                    audit.Dispose();
+                }
             }
 
             return successfulCompare;
@@ -130,11 +130,12 @@ namespace CvXmlDiffMgr
             SetAuditRequest setAuditRequestObj = new SetAuditRequest();
             XmlManagedMsg.XMLDecoder.ReadXml(auditReq, setAuditRequestObj);
             CvObjectComparer cvObjectComparerObj = null;
+            EvGuiAuditCppSharp evGUIAuditCppSharp = null;
             if (setAuditRequestObj.auditXml == null)
                 cvObjectComparerObj = new CvObjectComparer(setAuditRequestObj.operationId, setAuditRequestObj.userId, setAuditRequestObj.oldXml, setAuditRequestObj.newXml);
             else
             {
-                EvGuiAuditCppSharp evGUIAuditCppSharp = new EvGuiAuditCppSharp();
+                evGUIAuditCppSharp = new EvGuiAuditCppSharp();
                 evGUIAuditCppSharp.UnSerializeFromXml(XmlManagedMsg.XMLEncoder.encode(setAuditRequestObj.auditXml));
                 // The result is seconds since 1970-01-01 UTC cast to int, so a value of about
                 // 1.7e9 fits, and the cast overflows after 2038.
@@ -142,6 +143,9 @@ namespace CvXmlDiffMgr
                 cvObjectComparerObj = new CvObjectComparer(setAuditRequestObj.operationId, setAuditRequestObj.userId, setAuditRequestObj.oldXml, setAuditRequestObj.newXml, evGUIAuditCppSharp, 0, time);
             }
             int status = cvObjectComparerObj.CompareObj();
+            // The comparer leaves an audit it was handed open, so the one made here is disposed here.
+            if (evGUIAuditCppSharp != null)
+                evGUIAuditCppSharp.Dispose();
             return status;
         }
     }

@@ -406,17 +406,13 @@ namespace CvXmlDiffMgr
             return  XmlManagedMsg.UtilClass.GetStringValue(typeof(CVGuiMsg.NotificationType), notifType.ToString()) + escString;
         }
 
-        /// <summary>
-        /// Unlike the others there is no early return: a null or non-matching obj still reaches the
-        /// cast below when isForObjectId is true.
-        /// </summary>
         public static string GetIdForSecurityAssociation(Object obj, bool isForObjectId, ref bool doNotAudit)
         {
             StringBuilder strBlder = new StringBuilder("");
             
             if (obj == null || (!(obj is AppMsg.SecurityAssociation)))
             { 
-                strBlder.Append("");
+                return "";
             }
 
             if (!isForObjectId)

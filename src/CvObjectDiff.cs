@@ -478,11 +478,10 @@ namespace CvXmlDiffMgr
                     {
                         bool fieldIsNull = false;
                         objVal = null;
-                        fieldIsNull = classInstance.getFieldValue((int)field.HashId, ref objVal);
+                        fieldIsNull = !classInstance.getFieldValue((int)field.HashId, ref objVal);
 
-                        // The list branch runs only when getFieldValue reports the field as null,
-                        // so a list field whose value is reported as set is skipped.
-                        if (field.isList && !fieldIsNull)
+                        // getFieldValue returns true when the field is set; an unset list is skipped.
+                        if (field.isList && fieldIsNull)
                         {
                             continue;
                         }

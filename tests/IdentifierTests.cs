@@ -50,6 +50,14 @@ namespace CvXmlDiffMgr.Tests
         }
 
         [Fact]
+        public void SecurityAssociation_KeyOfNoAssociationIsEmpty()
+        {
+            bool doNotAudit = false;
+            Assert.Equal("", CVObjectIdentifier.GetIdForSecurityAssociation(null, true, ref doNotAudit));
+            Assert.Equal("", CVObjectIdentifier.GetIdForSecurityAssociation(SubTaskInfo(2, "Copy"), true, ref doNotAudit));
+        }
+
+        [Fact]
         public void RuleGroup_JoinsItsRulesWithItsOperator()
         {
             SCGRuleGroup group = new SCGRuleGroup
