@@ -259,28 +259,28 @@ namespace CvXmlDiffMgr
                 // equal to another side with none. An audit fires only when the effective delay
                 // value actually differs.
                 String enableTimeStrOld = "";
-                String enablrTimeStrNew = "";
+                String enableTimeStrNew = "";
                 if (actOptionsOld.enableAfterADelay && actOptionsOld.enableAfterADelay && actOptionsOld.dateTime != null && !actOptionsOld.enableActivityType && actOptionsOld.dateTime.timeValue != null) enableTimeStrOld = actOptionsOld.dateTime.timeValue;
-                if (actOptionsNew.enableAfterADelay && actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.timeValue != null) enablrTimeStrNew = actOptionsNew.dateTime.timeValue;
-                if (enableTimeStrOld != enablrTimeStrNew)
+                if (actOptionsNew.enableAfterADelay && actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.timeValue != null) enableTimeStrNew = actOptionsNew.dateTime.timeValue;
+                if (enableTimeStrOld != enableTimeStrNew)
                 {
                     activityTypeInEvMessage.SetMessageID(AGENT_ChangeActivityControl_Enable_After_Delay_Flag_MsgID, true);
                     activityTypeInEvMessage.push(actOptionsOld.activityType.ToString());
-                    EvEventLogger.Instance.DebugLvl(20, strFunctionName, "Audit done for change in enable after delay in time. Old value = {0}. New value = {1}", enableTimeStrOld, enablrTimeStrNew);
-                    audit.addGUIAuditParam(activityTypeInEvMessage, enableTimeStrOld, enablrTimeStrNew);
+                    EvEventLogger.Instance.DebugLvl(20, strFunctionName, "Audit done for change in enable after delay in time. Old value = {0}. New value = {1}", enableTimeStrOld, enableTimeStrNew);
+                    audit.addGUIAuditParam(activityTypeInEvMessage, enableTimeStrOld, enableTimeStrNew);
                 }
                 // The strings are reset before the time-zone comparison so that the delay values
                 // do not carry over.
                 enableTimeStrOld = "";
-                enablrTimeStrNew = "";
+                enableTimeStrNew = "";
                 if (actOptionsOld.enableAfterADelay && actOptionsOld.enableAfterADelay && actOptionsOld.dateTime != null && !actOptionsOld.enableActivityType && actOptionsOld.dateTime.TimeZoneName != null) enableTimeStrOld = actOptionsOld.dateTime.TimeZoneName;
-                if (actOptionsNew.enableAfterADelay && actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.TimeZoneName != null) enablrTimeStrNew = actOptionsNew.dateTime.TimeZoneName;
-                if (enableTimeStrOld != enablrTimeStrNew)
+                if (actOptionsNew.enableAfterADelay && actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.TimeZoneName != null) enableTimeStrNew = actOptionsNew.dateTime.TimeZoneName;
+                if (enableTimeStrOld != enableTimeStrNew)
                 {
                     activityTypeInEvMessage.SetMessageID(AGENT_ChangeActivityControl_Enable_After_Delay_TZ_Flag_MsgID, true);
                     activityTypeInEvMessage.push(actOptionsOld.activityType.ToString());
-                    EvEventLogger.Instance.DebugLvl(20, strFunctionName, "Audit done for change in enable after delay in time TZ. Old value = {0}. New value = {1}", enableTimeStrOld, enablrTimeStrNew);
-                    audit.addGUIAuditParam(activityTypeInEvMessage, enableTimeStrOld, enablrTimeStrNew);
+                    EvEventLogger.Instance.DebugLvl(20, strFunctionName, "Audit done for change in enable after delay in time TZ. Old value = {0}. New value = {1}", enableTimeStrOld, enableTimeStrNew);
+                    audit.addGUIAuditParam(activityTypeInEvMessage, enableTimeStrOld, enableTimeStrNew);
                 }
                 return true;
             }
@@ -871,7 +871,7 @@ namespace CvXmlDiffMgr
         /// </summary>
         public bool SCGGroupRuleCustomComparer(string x1, string x2, ref EvGuiAuditCppSharp audit, OperationType operationType, CvXmlDiffViewOperation nodeOp)
         {
-            String strFunctionName = "GenericEntityComparer";
+            String strFunctionName = "SCGGroupRuleCustomComparer";
 
             SCGGroupRuleWraper ruleAdd = new SCGGroupRuleWraper();
             SCGGroupRuleWraper ruleRemove = new SCGGroupRuleWraper();

@@ -432,10 +432,10 @@ namespace CvXmlDiffMgr
             /// enums map to their string value, and anything else uses ToString. The object must
             /// not be null.
             /// </summary>
-            public static string GetDescriptionField(Object obj, bool isForOjectId, ref bool isDescriptionSetForObject)
+            public static string GetDescriptionField(Object obj, bool isForObjectId, ref bool isDescriptionSetForObject)
             {
                 if (obj is CSMessageBase)
-                    return GetDescriptionFieldForCVObj((CSMessageBase)obj, isForOjectId, ref isDescriptionSetForObject);
+                    return GetDescriptionFieldForCVObj((CSMessageBase)obj, isForObjectId, ref isDescriptionSetForObject);
                 else
                 {
                     isDescriptionSetForObject = false;
