@@ -51,9 +51,6 @@ namespace CvXmlDiffMgr
             if (obj == null || (!(obj is LogMonitoringMsg.Criteria)))
                 return "";
 
-            // This assignment is always overwritten by the branch below.
-            doNotAudit = false;
-
             LogMonitoringMsg.Criteria lmCriteria = (LogMonitoringMsg.Criteria)obj;
             if (lmCriteria.criteriaName == null)
                 isForObjectId = true;

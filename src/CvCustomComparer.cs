@@ -202,7 +202,7 @@ namespace CvXmlDiffMgr
                 }
                 // The delay time and time zone are audited only when the activity is disabled with
                 // a delay set. An enabled activity never reports them.
-                if (activityOptions.enableAfterADelay && activityOptions.enableAfterADelay && !activityOptions.enableActivityType && activityOptions.dateTime != null && activityOptions.dateTime.timeValue != null)
+                if (activityOptions.enableAfterADelay && !activityOptions.enableActivityType && activityOptions.dateTime != null && activityOptions.dateTime.timeValue != null)
                 {
                     String val = activityOptions.dateTime.timeValue;
                     if (!String.IsNullOrEmpty(val))
@@ -260,8 +260,8 @@ namespace CvXmlDiffMgr
                 // value actually differs.
                 String enableTimeStrOld = "";
                 String enableTimeStrNew = "";
-                if (actOptionsOld.enableAfterADelay && actOptionsOld.enableAfterADelay && actOptionsOld.dateTime != null && !actOptionsOld.enableActivityType && actOptionsOld.dateTime.timeValue != null) enableTimeStrOld = actOptionsOld.dateTime.timeValue;
-                if (actOptionsNew.enableAfterADelay && actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.timeValue != null) enableTimeStrNew = actOptionsNew.dateTime.timeValue;
+                if (actOptionsOld.enableAfterADelay && actOptionsOld.dateTime != null && !actOptionsOld.enableActivityType && actOptionsOld.dateTime.timeValue != null) enableTimeStrOld = actOptionsOld.dateTime.timeValue;
+                if (actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.timeValue != null) enableTimeStrNew = actOptionsNew.dateTime.timeValue;
                 if (enableTimeStrOld != enableTimeStrNew)
                 {
                     activityTypeInEvMessage.SetMessageID(AGENT_ChangeActivityControl_Enable_After_Delay_Flag_MsgID, true);
@@ -273,8 +273,8 @@ namespace CvXmlDiffMgr
                 // do not carry over.
                 enableTimeStrOld = "";
                 enableTimeStrNew = "";
-                if (actOptionsOld.enableAfterADelay && actOptionsOld.enableAfterADelay && actOptionsOld.dateTime != null && !actOptionsOld.enableActivityType && actOptionsOld.dateTime.TimeZoneName != null) enableTimeStrOld = actOptionsOld.dateTime.TimeZoneName;
-                if (actOptionsNew.enableAfterADelay && actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.TimeZoneName != null) enableTimeStrNew = actOptionsNew.dateTime.TimeZoneName;
+                if (actOptionsOld.enableAfterADelay && actOptionsOld.dateTime != null && !actOptionsOld.enableActivityType && actOptionsOld.dateTime.TimeZoneName != null) enableTimeStrOld = actOptionsOld.dateTime.TimeZoneName;
+                if (actOptionsNew.enableAfterADelay && actOptionsNew.dateTime != null && !actOptionsNew.enableActivityType && actOptionsNew.dateTime.TimeZoneName != null) enableTimeStrNew = actOptionsNew.dateTime.TimeZoneName;
                 if (enableTimeStrOld != enableTimeStrNew)
                 {
                     activityTypeInEvMessage.SetMessageID(AGENT_ChangeActivityControl_Enable_After_Delay_TZ_Flag_MsgID, true);
@@ -302,7 +302,6 @@ namespace CvXmlDiffMgr
             GenericEntity eAdd = null;
             GenericEntity eRemove = null;
 
-            EvMessageContainerCppSharp associationParam = new EvMessageContainerCppSharp();
             if (nodeOp == CvXmlDiffViewOperation.Add)
             {
                 eAdd = new GenericEntity();
@@ -556,9 +555,8 @@ namespace CvXmlDiffMgr
                 AuditEntityFields(e, associationParam, ref entityAuditString);
             }
 
-            Boolean excluded = false;
             // A missing flags object counts as not excluded.
-            excluded = (e.flags == null) ? excluded = false : e.flags.exclude;
+            Boolean excluded = (e.flags == null) ? false : e.flags.exclude;
             // The all-associations and custom paths have already pushed their exclude slot. Only
             // the named-field branches need the trailing " Excluded" or "" parameter here.
             if (!allAssociationSelected && !isCustomAudit)
@@ -589,8 +587,7 @@ namespace CvXmlDiffMgr
             LoadGenericEntityFieldLocalizedIdMapping();
 
             if (e == null) return;
-            List<Fdef> fieldsToBeAudited = null;
-            fieldsToBeAudited = e.getAllFields();
+            List<Fdef> fieldsToBeAudited = e.getAllFields();
             // The names handled by the precedence chain are dropped so they are not repeated as
             // custom fields. Category, permission, role and app-group names are not in this
             // filter, so they still pass to the label lookup below.
@@ -607,9 +604,8 @@ namespace CvXmlDiffMgr
                     continue;
                 }
 
-                Boolean valueExists = false;
                 object objVal = null;
-                valueExists = e.getFieldValue((int)fieldInfo.HashId, ref objVal);
+                Boolean valueExists = e.getFieldValue((int)fieldInfo.HashId, ref objVal);
 
                 if (!valueExists)
                 {
@@ -640,8 +636,7 @@ namespace CvXmlDiffMgr
                 // entityAuditString, becomes one parameter.
                 messageContainer.push(entityAuditString);
 
-                Boolean excluded = false;
-                excluded = (e.flags == null) ? false : e.flags.exclude;
+                Boolean excluded = (e.flags == null) ? false : e.flags.exclude;
                 if (excluded) messageContainer.push(" Excluded");
                 else messageContainer.push("");
             }
@@ -656,9 +651,7 @@ namespace CvXmlDiffMgr
             LoadGenericEntityFieldLocalizedIdMapping();
             if (e == null) return false;
 
-            List<Fdef> fieldsToBeAudited = null;
-
-            fieldsToBeAudited = e.getAllFields();
+            List<Fdef> fieldsToBeAudited = e.getAllFields();
 
             string val = "";
             foreach (var fieldInfo in fieldsToBeAudited)
@@ -669,9 +662,8 @@ namespace CvXmlDiffMgr
                     continue;
                 }
 
-                Boolean valueExists = false;
                 object objVal = null;
-                valueExists = e.getFieldValue((int)fieldInfo.HashId, ref objVal);
+                Boolean valueExists = e.getFieldValue((int)fieldInfo.HashId, ref objVal);
                 if (!valueExists)
                 {
                     continue;
@@ -722,8 +714,6 @@ namespace CvXmlDiffMgr
             int iAlertVal2 = 0;
             string strStatus1 = "";
             string strStatus2 = "";
-
-            EvMessageContainerCppSharp contianerStatus = new EvMessageContainerCppSharp();
 
             if (String.IsNullOrEmpty(x1)) x1 = "";
             if (String.IsNullOrEmpty(x2)) x2 = "";
@@ -792,8 +782,6 @@ namespace CvXmlDiffMgr
             string strStatus1 = "";
             string strStatus2 = "";
 
-            EvMessageContainerCppSharp metricsStatus = new EvMessageContainerCppSharp();
-
             if (String.IsNullOrEmpty(x1)) x1 = "";
             if (String.IsNullOrEmpty(x2)) x2 = "";
 
@@ -849,12 +837,12 @@ namespace CvXmlDiffMgr
         public static string GetAlertStatus(int val)
         {
             string res = "";
-            if ((val & (int)1) > 0) res = "Disabled"; else res = "Enabled";
-            if ((val & (int)4) > 0) res += ",Job based";
-            if ((val & (int)16) > 0) res += ",Send individual notification for each alert selected";
-            if ((val & (int)128) > 0) res += ",Subscription based";
-            if ((val & (int)512) > 0) res += ",Query is disabled";
-            if ((val & (int)1024) > 0) res += ",Send individual notification for each backed up Discovered Virtual machine selected";
+            if ((val & 1) > 0) res = "Disabled"; else res = "Enabled";
+            if ((val & 4) > 0) res += ",Job based";
+            if ((val & 16) > 0) res += ",Send individual notification for each alert selected";
+            if ((val & 128) > 0) res += ",Subscription based";
+            if ((val & 512) > 0) res += ",Query is disabled";
+            if ((val & 1024) > 0) res += ",Send individual notification for each backed up Discovered Virtual machine selected";
 
             return res;
         }
@@ -862,7 +850,7 @@ namespace CvXmlDiffMgr
         public static string GetMetricsAlertStatus(int val)
         {
             string res = "";
-            if ((val & (int)1) > 0) res = "Disabled"; else res = "Enabled";
+            if ((val & 1) > 0) res = "Disabled"; else res = "Enabled";
             return res;
         }
         /// <summary>
@@ -875,7 +863,6 @@ namespace CvXmlDiffMgr
 
             SCGGroupRuleWraper ruleAdd = new SCGGroupRuleWraper();
             SCGGroupRuleWraper ruleRemove = new SCGGroupRuleWraper();
-            EvMessageContainerCppSharp wInfo = new EvMessageContainerCppSharp();
             bool bDummy = false;
             String criteriaAsString = "";
             EvMessageContainerCppSharp ruleCriteriaInfo = new EvMessageContainerCppSharp();
@@ -916,7 +903,6 @@ namespace CvXmlDiffMgr
 
             SmartFolderRuleWraper ruleAdd = new SmartFolderRuleWraper();
             SmartFolderRuleWraper ruleRemove = new SmartFolderRuleWraper();
-            EvMessageContainerCppSharp wInfo = new EvMessageContainerCppSharp();
             bool bDummy = false;
             String criteriaAsString = "";
             EvMessageContainerCppSharp ruleCriteriaInfo = new EvMessageContainerCppSharp();
@@ -994,10 +980,8 @@ namespace CvXmlDiffMgr
         /// </summary>
         public static void LoadGenericEntityFieldMappingFromDB()
         {
-            EntityListResp ids = new EntityListResp();
-            EntityListResp types = new EntityListResp();
-            ids = new DBUtil().GetEntityNameMessageIdMapping();
-            types = new DBUtil().GetEntityTypeMessageIdMapping();
+            EntityListResp ids = new DBUtil().GetEntityNameMessageIdMapping();
+            EntityListResp types = new DBUtil().GetEntityTypeMessageIdMapping();
             if (ids?.entities != null)
             {
                 for (int i = 0; i < (ids.entities).Count(); ++i)
@@ -1029,8 +1013,6 @@ namespace CvXmlDiffMgr
             int iAlertVal1 = 0;
             int iAlertVal2 = 0;
             string strStatus = "";
-
-            EvMessageContainerCppSharp metricsStatus = new EvMessageContainerCppSharp();
 
             if (String.IsNullOrEmpty(x1)) x1 = "";
             if (String.IsNullOrEmpty(x2)) x2 = "";
@@ -1103,8 +1085,6 @@ namespace CvXmlDiffMgr
             int iAlertVal2 = 0;
             int iStatus = -1;
 
-            EvMessageContainerCppSharp metricsStatus = new EvMessageContainerCppSharp();
-
             if (String.IsNullOrEmpty(x1)) x1 = "";
             if (String.IsNullOrEmpty(x2)) x2 = "";
 
@@ -1175,8 +1155,6 @@ namespace CvXmlDiffMgr
             string strAdded = string.Empty;
             string strRemoved = string.Empty;
             string strStatus = string.Empty;
-
-            EvMessageContainerCppSharp metricsStatus = new EvMessageContainerCppSharp();
 
             if (String.IsNullOrEmpty(x1)) x1 = "";
             if (String.IsNullOrEmpty(x2)) x2 = "";

@@ -67,9 +67,7 @@ namespace CvXmlDiffMgr
 
 
             // The root has no parent and no field, and it is compared with replacement semantics.
-            doAudit = compare(oldObjRoot != null ? (CSMessageBase)oldObjRoot : null,
-                newObjRoot != null ? (CSMessageBase)newObjRoot : null,
-                null, null, false, AppMsg.ListOperationType.typeReplacementList);
+            doAudit = compare((CSMessageBase)oldObjRoot, (CSMessageBase)newObjRoot, null, null, false, AppMsg.ListOperationType.typeReplacementList);
             if (doAudit)
             {
                 // The audit time is narrowed to Int32, so any value above Int32.MaxValue wraps
@@ -110,9 +108,7 @@ namespace CvXmlDiffMgr
             }
             else if (field.PrimitiveType == PrimitiveType.classTypeFieldDef)
             {
-                doAudit = compare(oldObj != null ? (CSMessageBase)oldObj : null,
-                    newObj != null ? (CSMessageBase)newObj : null,
-                    (CSMessageBase)parent, field, false, AppMsg.ListOperationType.typeReplacementList);
+                doAudit = compare((CSMessageBase)oldObj, (CSMessageBase)newObj, (CSMessageBase)parent, field, false, AppMsg.ListOperationType.typeReplacementList);
             }
             else
             {
@@ -391,10 +387,9 @@ namespace CvXmlDiffMgr
         /// </summary>
         private static string ObjectIdentifier(DescriptionFieldAttribute attr, Object classInstance, bool isForObjectId)
         {
-            bool doNotAudit = false;
+            bool doNotAudit = true;
             String identifier = "";
             MethodInfo mInfo = typeof(CVObjectIdentifier).GetMethod(attr.functionName, BindingFlags.Static | BindingFlags.Public);
-            doNotAudit = true;
             if (mInfo == null)
             {
                 ManagedLogging.EvEventLogger.Instance.DebugLvl(1, "CVObjectIdentifier", "Method info is null. Unable to find method with specified name {0}", attr.functionName);
@@ -468,17 +463,14 @@ namespace CvXmlDiffMgr
                 processedClassTypes.Add(classInstance.getClassDef().FullName);
 
                 //process all descendents
-                List<XmlManagedMsg.Fdef> allFields = null;
-
-                allFields = classInstance.getAllFields();
+                List<XmlManagedMsg.Fdef> allFields = classInstance.getAllFields();
                 object objVal;
                 foreach (var field in allFields)
                 {
                     try
                     {
-                        bool fieldIsNull = false;
                         objVal = null;
-                        fieldIsNull = !classInstance.getFieldValue((int)field.HashId, ref objVal);
+                        bool fieldIsNull = !classInstance.getFieldValue((int)field.HashId, ref objVal);
 
                         // getFieldValue returns true when the field is set; an unset list is skipped.
                         if (field.isList && fieldIsNull)
